@@ -1,0 +1,15 @@
+using UnityEngine;
+using BelviNia.EvviTec.ALG;
+
+
+/// <summary>
+/// Hides the promotion icon when play starts.
+/// </summary>
+public class GameScene : SceneCtrl {
+
+    private void OnEnable()
+    {
+        PushIconPanel.Instance.PushIconClose();
+    }
+
+}

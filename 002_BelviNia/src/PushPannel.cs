@@ -1,0 +1,64 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using BelviNia.EvviTec.TJMiniAd;
+using BelviNia.EvviTec.Ads;
+
+
+/// <summary>
+/// 用于展示互推界面
+/// </summary>
+public class PushPannel : MonoBehaviour
+{    
+    /// <summary>
+    /// Assigned in Awake, so it is null for anything that runs before then.
+    /// </summary>
+    public static PushPannel Instance;
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+    void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+        
+    /// <summary>
+    /// 互推调用
+    /// </summary>
+    public void PushInertClick()
+    {
+        
+    }
+
+    /// <summary>
+    /// 点击广告图标事件
+    /// </summary>
+    public void PushInertClickUrl()
+    {
+        
+    }
+
+
+    /// <summary>
+    /// 情况点击的状态
+    /// </summary>
+    public void PushInertClose()
+    {
+        
+    }
+
+    /// <summary>
+    /// 延时显示广告
+    /// </summary>
+    /// <returns></returns>
+    IEnumerator PushInertState()
+    {
+        yield return new WaitForSeconds(0.5f);
+    }
+}
