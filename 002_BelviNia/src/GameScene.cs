@@ -1,5 +1,4 @@
 using UnityEngine;
-using BelviNia.EvviTec.ALG;
 
 
 /// <summary>

@@ -138,7 +138,7 @@ public class TJAPDemo : MonoBehaviour
         if (GUILayout.Button("返回主场景", GUILayout.Width(Screen.width), GUILayout.Height(Screen.height / 10f)))
         {
             // The scene "AndroidDemo" must be in the build settings or LoadScene fails.
-            SceneManager.LoadScene("AndroidDemo");
+            UnityEngine.SceneManagement.SceneManager.LoadScene("AndroidDemo");
         }
         GUILayout.EndHorizontal();
 

@@ -115,7 +115,7 @@ public class TJMiniAdDemo : MonoBehaviour {
         GUILayout.BeginHorizontal();
         if (GUILayout.Button("返回主场景", GUILayout.Width(Screen.width), GUILayout.Height(Screen.height / 10f)))
         {
-            SceneManager.LoadScene("AndroidDemo");
+            UnityEngine.SceneManagement.SceneManager.LoadScene("AndroidDemo");
         }
         GUILayout.EndHorizontal();
     }

@@ -9,14 +9,12 @@ using UnityEngine.UI;
 using BelviNia.TJIOS;
 using BelviNia.EvviTec.Analyze;
 using BelviNia.EvviTec.Ads;
-using BelviNia.EvviTec.Statistic;
 using BelviNia.EvviTec.Pay;
 using BelviNia.EvviTec.Tools;
 using BelviNia.EvviTec.UmShare;
 using BelviNia.EvviTec.Data;
 using UnityEngine.SocialPlatforms;
 using BelviNia.GameCenter;
-using BelviNia.Analytics;
 
 
 public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
@@ -291,6 +289,7 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
 
         try
         {
+            InitShare();
         }
         catch (Exception e)
         {
@@ -872,8 +871,7 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
     /// </summary>
     public void RateGame(BelviNia.Rate.RateApp.Channel channel)
     {
-        // The channel argument is ignored. The app store channel is always used.
-        BelviNia.Rate.RateApp.RateGame(BelviNia.Rate.RateApp.Channel.appstore);
+        BelviNia.Rate.RateApp.RateGame(channel);
     }
 
     #region 分享

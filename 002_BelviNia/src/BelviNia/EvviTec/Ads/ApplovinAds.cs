@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using TJWeChatUtil;
 namespace BelviNia.EvviTec.Ads{
-	using TJSDKUtil;
 	/// <summary>
 	/// Adapter over the AppLovin SDK; ad events come back as strings through OnADCallBack.
 	/// </summary>

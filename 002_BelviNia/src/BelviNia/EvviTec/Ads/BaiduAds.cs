@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using TJWeChatUtil;
 namespace BelviNia.EvviTec.Ads{
-	using TJSDKUtil;
 	/// <summary>
 	/// Adapter over an Android bridge object; events arrive as "Type|event|detail" strings.
 	/// </summary>

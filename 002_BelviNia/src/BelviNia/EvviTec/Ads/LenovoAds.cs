@@ -72,8 +72,7 @@ namespace BelviNia.EvviTec.Ads
         public override bool IsBannerReady()
         {
             TJLog("检测Banner状态");
-            // Always reports ready without asking the native side.
-            var isReady = true;
+            var isReady = jo.Call<bool>("isBannerReady");
             TJLog(isReady ? "Banner加载好啦" : "Banner没加载好");
             return isReady;
         }

@@ -26,6 +26,10 @@ namespace BelviNia.EvviTec.Data
         /// 热云SDK key
         /// </summary>
         public const string ReyunKey = "YOUR_REYUN_KEY";
+        /// <summary>
+        /// AppleId，itunes connect code，用于设置app store下载地址
+        /// </summary>
+        public const string AppleId = "YOUR_APPLE_ID";
         #region 社交相关
         public const string WeixinKey = "YOUR_WEIXIN_KEY";
         public const string WeixinSecret = "YOUR_WEIXIN_SECRET";

@@ -1,0 +1,9 @@
+namespace BelviNia.EvviTec.TJMiniAd
+{
+    public enum ADTYPE
+    {
+        BANNER,
+        INSERT,
+        ADTYPE_ICON
+    }
+}
