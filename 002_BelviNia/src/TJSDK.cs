@@ -1030,23 +1030,23 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
 
                         // This branch tests the incentive readiness of adsList[1] but then shows
                         // an interstitial, chosen by the ShowInsert rotation. If adsList[1] is not
-                        // ready, the incentive ad at index 0 is shown.
+                        // ready, the first network with a ready incentive ad is shown.
                         if (adsList[1].IsIncentReady())
                         {
                             BelviNia.Tools.TJSingleton<TJSDK>.Instance.ShowInsert(act);
                         }
                         else
                         {
-                            // curIncentIndex is set to 0 before showing so that "Incent" callbacks
+                            // curIncentIndex is set before showing so that "Incent" callbacks
                             // go to the same network.
-                            curIncentIndex = 0;
+                            curIncentIndex = incentReadyList[0];
                             adsList[curIncentIndex].ShowIncent(act);
                         }
                     }
                     else
                     {
                         Debug.Log("在比例范围外1");
-                        curIncentIndex = 0;
+                        curIncentIndex = incentReadyList[0];
                         adsList[curIncentIndex].ShowIncent(act);
                     }
                 }
