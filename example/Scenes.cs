@@ -50,6 +50,15 @@ public static class Scenes
         return g.AddComponent<T>();
     }
 
+    /// <summary>The cross-promotion icon panel that TJSDK's Init shows its icon on.</summary>
+    static GameObject PushPanel(Transform parent)
+    {
+        var push = Ui("PushIconPanel", parent).AddComponent<PushIconPanel>();
+        push.icon_image = Img("icon_image", push.transform);
+        push.icon_close = Img("icon_close", push.transform);
+        return push.gameObject;
+    }
+
     static ParticleSystem Particles(string name, Transform parent) => Go(name, parent).AddComponent<ParticleSystem>();
 
     /// <summary>Cube top at y = 0, box from y = -1 to 0, 2 x 2 wide before Step shrinks it.</summary>
@@ -83,9 +92,7 @@ public static class Scenes
         var over = Scr<GameOverScene>(canvas.transform, "GameOver");
         over.Seconds = Txt("Seconds", over.transform);
 
-        var push = Ui("PushIconPanel", canvas.transform).AddComponent<PushIconPanel>();
-        push.icon_image = Img("icon_image", push.transform);
-        push.icon_close = Img("icon_close", push.transform);
+        PushPanel(canvas.transform);
         Txt("FPS", canvas.transform).gameObject.AddComponent<FPS>();
 
         var gm = Go("GameManager");
@@ -125,7 +132,11 @@ public static class Scenes
             g.SetActive(true);
     }
 
-    public static void AndroidDemo() => Go("Demo").AddComponent<Demo>().gameObject.SetActive(true);
+    public static void AndroidDemo()
+    {
+        PushPanel(null).SetActive(true);
+        Go("Demo").AddComponent<Demo>().gameObject.SetActive(true);
+    }
 
     public static void TJAPDemo() => Go("TJAPDemo").AddComponent<global::TJAPDemo>().gameObject.SetActive(true);
 

@@ -9,7 +9,7 @@ public class AdapterTests : EngineTest
     readonly List<bool> got = new List<bool>();
 
     [Fact]
-    public void ApplovinLoadsOnInitAndPaysOnceWhenTheRewardedIsHidden()
+    public void ApplovinLoadsOnInitAndPaysOnceWhenItsVideoIsHidden()
     {
         var ad = new ApplovinAds();
         ad.Init("sdk", "Lovin");
@@ -24,6 +24,10 @@ public class AdapterTests : EngineTest
         ad.OnADCallBack("HIDDENREWARDED");
         ad.OnADCallBack("HIDDENREWARDED");
         Assert.Equal(new[] { true }, got);
+        ad.ShowInsertVideo(got.Add);
+        ad.OnADCallBack("HIDDENINTER");
+        ad.OnADCallBack("HIDDENINTER");
+        Assert.Equal(new[] { true, true }, got);
     }
 
     [Fact]

@@ -140,13 +140,14 @@ public class SdkTests : EngineTest
     public void NativeAwakeAndRemoveReachTheGdtNetwork()
     {
         var sdk = Sdk();
-        sdk.ShowNative(got.Add); // no native key configured
-        sdk.ShowAwake(got.Add);
+        sdk.ShowNative(got.Add);
         EngineLoop.Frame();
-        Assert.Contains("[广告] com.gdt.ads.Main showAwake", Ads);
+        Assert.Contains("[广告] com.gdt.ads.Main showNative", Ads);
         sdk.CloseNative();
-        Assert.StartsWith("[广告] com.gdt.ads.Main closeNative", Ads.Last());
-        Assert.False(got.First());
+        Assert.Equal("[广告] com.gdt.ads.Main closeNative", Ads.Last());
+        sdk.ShowAwake(got.Add); // answered by the network it showed on
+        EngineLoop.Frame();
+        Assert.Equal(new[] { true, true }, got);
         sdk.RemoveAd();
         Assert.False(sdk.IsInsertReady(typeof(GdtAds)));
         Assert.True(sdk.IsInsertReady(typeof(XiaomiAds)));

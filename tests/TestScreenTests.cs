@@ -18,6 +18,9 @@ public class TestScreenTests : EngineTest
     public void AndroidDemoButtonsReachSdk()
     {
         Load("AndroidDemo");
+        Run(1.1f);
+        Assert.True(PushIconPanel.Instance.icon_image.enabled); // Init's icon shows on the scene's own panel
+        Assert.DoesNotContain("[Exception]", Log);
         Click("展示Banner", "横幅已展示");
         Click("关闭Banner", "Main closeBanner");
         Click("展示插屏", "插屏已展示");

@@ -77,6 +77,11 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
     /// </summary>
     private int curNativeIndex = -1;
 
+    /// <summary>
+    /// 当前唤醒广告的下标
+    /// </summary>
+    private int curAwakeIndex = -1;
+
 
     /// <summary>
     /// 轮询展示横幅广告的下标
@@ -589,10 +594,10 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
     {
         TJLog("广告回调:" + result);
         // With one network every result goes to it. With two or more, the result is sent to the
-        // network last shown for that ad kind, chosen by a substring of the result. The order of
-        // the checks matters: "Splash" results go to the incentive network, and a result holding
-        // both "Banner" and "Video" goes to the banner network. An index still at -1 throws, and
-        // the exception is swallowed.
+        // network last shown for that ad kind, chosen by a substring of the result, "Awake" ones
+        // to the network ShowAwake showed on. The order of the checks matters: "Splash" results go
+        // to the incentive network, and a result holding both "Banner" and "Video" goes to the
+        // banner network. An index still at -1 throws, and the exception is swallowed.
         if (adsList.Count == 1)
         {
             adsList[0].OnADCallBack(result);
@@ -620,6 +625,10 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
                 else if (result.Contains("Native"))
                 {
                     adsList[curNativeIndex].OnADCallBack(result);
+                }
+                else if (result.Contains("Awake"))
+                {
+                    adsList[curAwakeIndex].OnADCallBack(result);
                 }
             }
             catch (Exception) { }
@@ -719,6 +728,7 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
         {
             if (adsList[i] is GdtAds)
             {
+                curAwakeIndex = i;
                 adsList[i].ShowAwake(act);
             }
         }

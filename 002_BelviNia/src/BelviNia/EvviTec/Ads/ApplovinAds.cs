@@ -67,6 +67,10 @@ namespace BelviNia.EvviTec.Ads{
 					incentCallBack(true);
 					incentCallBack=null;
 				}
+				if(ev.Contains("HIDDENINTER")&&insertCallBack!=null){
+					insertCallBack(true);
+					insertCallBack=null;
+				}
 				LoadIncent();
 			}
 		}

@@ -50,6 +50,7 @@ namespace BelviNia.EvviTec.Data
         public const string GdtBannerKey = "YOUR_GDT_BANNER_KEY";
         public const string GdtInsertKey = "YOUR_GDT_INSERT_KEY";
         public const string GdtSplashKey = "YOUR_GDT_SPLASH_KEY";
+        public const string GdtNativeKey = "YOUR_GDT_NATIVE_KEY";
         /// <summary>
         /// 提醒间隔时间
         /// </summary>
