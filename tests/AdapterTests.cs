@@ -24,10 +24,14 @@ public class AdapterTests : EngineTest
         ad.OnADCallBack("HIDDENREWARDED");
         ad.OnADCallBack("HIDDENREWARDED");
         Assert.Equal(new[] { true }, got);
+        ad.ShowIncent(got.Add);
+        ad.OnADCallBack("HIDDENREWARDED"); // closed before the reward was approved
+        ad.ShowIncent(got.Add);
         ad.ShowInsertVideo(got.Add);
+        ad.OnADCallBack("HIDDENINTER"); // answers the interstitial, not the waiting video
         ad.OnADCallBack("HIDDENINTER");
-        ad.OnADCallBack("HIDDENINTER");
-        Assert.Equal(new[] { true, true }, got);
+        Assert.Equal(new[] { true, false, true }, got);
+        Assert.EndsWith("[广告] AppLovin PreloadInterstitial\n", Log);
     }
 
     [Fact]
@@ -74,7 +78,11 @@ public class AdapterTests : EngineTest
         ad.ShowIncent(got.Add);
         ad.OnADCallBack("Incent|onADIncomplete");
         ad.OnADCallBack("Incent|onADIncomplete");
-        Assert.Equal(new[] { true, false }, got);
+        ad.ShowIncent(got.Add);
+        ad.OnADCallBack("Incent|onNoAD|无填充");
+        ad.ShowIncent(got.Add);
+        ad.OnADCallBack("Incent|onADError|超时");
+        Assert.Equal(new[] { true, false, false, false }, got);
     }
 
     [Fact]

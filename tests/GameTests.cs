@@ -119,14 +119,16 @@ public class GameTests : EngineTest
     }
 
     [Theory]
-    [InlineData(1.1f, false)]
-    [InlineData(0.5f, true)]
-    public void ExplodingBlockKillsPlayerStillOnIt(float wait, bool survives)
+    [InlineData(1.1f, false, false)]
+    [InlineData(0.5f, true, false)]
+    [InlineData(0.5f, true, true)] // cancelled during its countdown
+    public void ExplodingBlockKillsPlayerStillOnIt(float wait, bool survives, bool cancel)
     {
         Play();
         for (int i = 0; i < 30 && !GameCtrl.CurrentStep.Bo_Explode; i++) Hop(0, wait);
         Assert.True(GameCtrl.CurrentStep.Bo_Explode);
-        if (survives) Hop(0, wait);
+        if (cancel) GameCtrl.CurrentStep.CancelExplode();
+        else if (survives) Hop(0, wait);
         Run(1.5f);
         Assert.Equal(survives, GameCtrl.Bo_GameStart);
         Run(2);

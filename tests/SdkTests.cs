@@ -33,7 +33,7 @@ public class SdkTests : EngineTest
         for (int s = 0; ; s++)
         {
             UnityEngine.Random.InitState(s);
-            if (UnityEngine.Random.Range(1, 10) <= 5 == low) { UnityEngine.Random.InitState(s); return; }
+            if (UnityEngine.Random.Range(1, 11) <= 5 == low) { UnityEngine.Random.InitState(s); return; }
         }
     }
 
@@ -127,8 +127,9 @@ public class SdkTests : EngineTest
     {
         var sdk = Sdk();
         var gdt = new List<bool>();
-        Send("OnADCallBack", "Incent|onADClosed"); // nothing shown yet: ignored
-        Assert.DoesNotContain("[Exception]", Log);
+        Send("OnADCallBack", "Incent|onADClosed"); // nothing shown yet: every network hears it
+        Assert.Contains("GdtAds: 广告回调: Incent|onADClosed", Log);
+        Assert.Contains("XiaomiAds: 广告回调: Incent|onADClosed", Log);
         sdk.ShowInsert(typeof(GdtAds), gdt.Add);
         sdk.ShowInsert(typeof(XiaomiAds), got.Add);
         EngineLoop.Frame();

@@ -41,6 +41,7 @@ public class Step : MonoBehaviour
     public bool Bo_Explode = false;
     public bool ChangeAngle = false;
     Material Mmaterial;
+    Tween Countdown;
     Color StartColor;
     float StartY;
     public int JumpCount;
@@ -90,6 +91,11 @@ public class Step : MonoBehaviour
         GameCtrl.GameRestartEvent -= GameRestart;
         GameCtrl.JumpEvent -= JumpEvent;
     }
+    private void OnDestroy()
+    {
+        // The material is this block's own copy, so it goes with the block.
+        Destroy(Mmaterial);
+    }
     public void SetText(string _str)
     {
         if (string.IsNullOrEmpty(_str))//没有诗词的时候
@@ -134,7 +140,7 @@ public class Step : MonoBehaviour
         }
         float _v = 0;
         Color _c = CurrectColor;
-        DOTween.To(() => _v, x => _v = x, 1, 0.7f)
+        Countdown = DOTween.To(() => _v, x => _v = x, 1, 0.7f)
             .OnUpdate(() => Mmaterial.SetColor("_EmissionColor", Color.Lerp(_c, Color.red, _v)))
             .OnComplete(() => StartCoroutine(IE_Shine()));
     }
@@ -189,6 +195,7 @@ public class Step : MonoBehaviour
     public void CancelExplode()
     {
         Bo_Explode = false;
+        Countdown.Kill();
         float _v = 0;
         DOTween.To(() => _v, x => _v = x, 1, 0.5f)
             .OnUpdate(() => Mmaterial.SetColor("_EmissionColor", Color.Lerp(CurrectColor, StartColor, _v)));

@@ -597,7 +597,8 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
         // network last shown for that ad kind, chosen by a substring of the result, "Awake" ones
         // to the network ShowAwake showed on. The order of the checks matters: "Splash" results go
         // to the incentive network, and a result holding both "Banner" and "Video" goes to the
-        // banner network. An index still at -1 throws, and the exception is swallowed.
+        // banner network. An index still at -1 means no network has shown that kind yet, so the
+        // result goes to every network.
         if (adsList.Count == 1)
         {
             adsList[0].OnADCallBack(result);
@@ -630,6 +631,10 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
                 {
                     adsList[curAwakeIndex].OnADCallBack(result);
                 }
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                adsList.ForEach(item => item.OnADCallBack(result));
             }
             catch (Exception) { }
         }
@@ -1011,9 +1016,9 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
     public void ShowRewardAd(Action<bool> act = null)
     {
         TJLog("展示闪屏");
-        // Range(1, 10) with ints returns 1 to 9. With InsertRate 0.5 the condition randomNum <= 5
-        // holds for 5 of the 9 values, so about 56% of calls take the interstitial branch.
-        int randomNum = UnityEngine.Random.Range(1, 10); //生成随机数，用于展示视屏还是插屏
+        // Range(1, 11) with ints returns 1 to 10. With InsertRate 0.5 the condition randomNum <= 5
+        // holds for 5 of the 10 values, so half of the calls take the interstitial branch.
+        int randomNum = UnityEngine.Random.Range(1, 11); //生成随机数，用于展示视屏还是插屏
 
         Debug.Log(randomNum);
 

@@ -130,6 +130,12 @@ namespace DG.Tweening
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
     }
 
+    public static class TweenExtensions
+    {
+        /// <summary>Stops the tween where it is, without its OnComplete; a null tween is ignored.</summary>
+        public static void Kill(this Tween t) { if (t != null) t.dead = true; }
+    }
+
     public static class ShortcutExtensions
     {
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)

@@ -6,6 +6,10 @@ namespace BelviNia.EvviTec.Ads{
 	/// Adapter over the AppLovin SDK; ad events come back as strings through OnADCallBack.
 	/// </summary>
 	public class ApplovinAds:AdsBase{
+		/// <summary>
+		/// Set by REWARDAPPROVEDINFO and read when the rewarded video is hidden.
+		/// </summary>
+		bool rewardApproved=false;
 		
 		public ApplovinAds():base(){
 			
@@ -45,6 +49,7 @@ namespace BelviNia.EvviTec.Ads{
 				string[] data = ev.Split(new char[]{'|'});
 				double amount = double.Parse( data[1] );
 				string name = data[2];
+				rewardApproved=true;
 				TJLog("视频开始播放  ");
 			}
 			else if(ev.Contains("LOADEDREWARDED")){
@@ -61,17 +66,22 @@ namespace BelviNia.EvviTec.Ads{
 				TJLog("load inter video fail go to load again");
 				LoadInsert();
 			}
-			else if(ev.Contains("HIDDENREWARDED")||ev.Contains("HIDDENINTER")){
+			else if(ev.Contains("HIDDENREWARDED")){
 				TJLog("视频播放完成，现在取下次视频");
 				if(incentCallBack!=null){
-					incentCallBack(true);
+					incentCallBack(rewardApproved);
 					incentCallBack=null;
 				}
-				if(ev.Contains("HIDDENINTER")&&insertCallBack!=null){
+				rewardApproved=false;
+				LoadIncent();
+			}
+			else if(ev.Contains("HIDDENINTER")){
+				TJLog("插屏视频播放完成，现在取下次插屏");
+				if(insertCallBack!=null){
 					insertCallBack(true);
 					insertCallBack=null;
 				}
-				LoadIncent();
+				LoadInsert();
 			}
 		}
 		public override void LoadIncent ()

@@ -71,9 +71,11 @@ namespace BelviNia.EvviTec.Ads
                             // d[2] is read without a length check, so an onNoAD string without a
                             // reason field throws here.
                             TJLog("无激励视频广告：" + d[2]);
+                            Answer(ref incentCallBack, false);
                             break;
                         case "onADError":
                             TJLog("激励视频广告加载错误：" + d[2]);
+                            Answer(ref incentCallBack, false);
                             break;
                         default:
                             TJLog("其它激励视频回调：" + d[1]);

@@ -4,8 +4,7 @@ using UnityEngine;
 namespace BelviNia.EvviTec.Ads
 {
     /// <summary>
-    /// Same flow as the Jinshan adapter, but onNoAD and onADError fall to the default branch and
-    /// only log.
+    /// Same flow as the Jinshan adapter: onNoAD and onADError refuse the waiting reward.
     /// </summary>
     public class LanmeiAds : AdsBase
     {
@@ -60,6 +59,11 @@ namespace BelviNia.EvviTec.Ads
                                 incentCallBack(false);
                                 incentCallBack = null;
                             }
+                            break;
+                        case "onNoAD":
+                        case "onADError":
+                            TJLog("激励视频广告失败：" + d[1]);
+                            Answer(ref incentCallBack, false);
                             break;
                         default:
                             TJLog("其它激励视频回调：" + d[1]);
