@@ -180,7 +180,7 @@ public class GameCtrl : MonoBehaviour
     public void Resurrect()//復活
     {
         if(!CurrentStep.Bo_Explode)
-            CurrentStep.Recovery();//上個Step還原
+            CurrentStep.Recycle();//上個Step還原
         // Play resumes on the step that was next, not the one fallen from.
         CurrentStep = NextStep;
         CurrentStep.JumpCount++;

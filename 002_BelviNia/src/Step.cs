@@ -40,7 +40,7 @@ public class Step : MonoBehaviour
     }
     public bool Bo_Explode = false;
     public bool ChangeAngle = false;
-    Material Mmaterial;
+    Material CubeMaterial;
     Tween Countdown;
     Color StartColor;
     float StartY;
@@ -51,8 +51,8 @@ public class Step : MonoBehaviour
     float LimitScale { get { return Mathf.Lerp(0.8f, 0.5f, Mathf.Min(1, GameCtrl.Score / 200f)); } }
     private void Awake()
     {
-        Mmaterial = Cube.GetComponent<MeshRenderer>().material;
-        StartColor = Mmaterial.GetColor("_EmissionColor");
+        CubeMaterial = Cube.GetComponent<MeshRenderer>().material;
+        StartColor = CubeMaterial.GetColor("_EmissionColor");
         StartY = Cube.localPosition.y;
     }
     private void OnEnable()
@@ -70,7 +70,7 @@ public class Step : MonoBehaviour
         }
         if (Bo_Explode)
         {
-            Mmaterial.SetColor("_EmissionColor", Color.Lerp(StartColor, Color.red, 0.4f));
+            CubeMaterial.SetColor("_EmissionColor", Color.Lerp(StartColor, Color.red, 0.4f));
         }
 
         Vector3 v = Cube.localScale * Random.Range(LimitScale, 1);
@@ -94,7 +94,7 @@ public class Step : MonoBehaviour
     private void OnDestroy()
     {
         // The material is this block's own copy, so it goes with the block.
-        Destroy(Mmaterial);
+        Destroy(CubeMaterial);
     }
     public void SetText(string _str)
     {
@@ -139,23 +139,23 @@ public class Step : MonoBehaviour
             return;
         }
         float _v = 0;
-        Color _c = CurrectColor;
+        Color _c = CurrentColor;
         Countdown = DOTween.To(() => _v, x => _v = x, 1, 0.7f)
-            .OnUpdate(() => Mmaterial.SetColor("_EmissionColor", Color.Lerp(_c, Color.red, _v)))
+            .OnUpdate(() => CubeMaterial.SetColor("_EmissionColor", Color.Lerp(_c, Color.red, _v)))
             .OnComplete(() => StartCoroutine(IE_Shine()));
     }
 
     IEnumerator IE_Shine()
     {
-        Mmaterial.SetColor("_EmissionColor", Color.red * 0.5f);
+        CubeMaterial.SetColor("_EmissionColor", Color.red * 0.5f);
         yield return new WaitForSeconds(0.1f);
-        Mmaterial.SetColor("_EmissionColor", Color.red);
+        CubeMaterial.SetColor("_EmissionColor", Color.red);
         yield return new WaitForSeconds(0.1f);
-        Mmaterial.SetColor("_EmissionColor", Color.red * 0.5f);
+        CubeMaterial.SetColor("_EmissionColor", Color.red * 0.5f);
         yield return new WaitForSeconds(0.1f);
-        Mmaterial.SetColor("_EmissionColor", Color.red);
+        CubeMaterial.SetColor("_EmissionColor", Color.red);
         yield return new WaitForSeconds(0.1f);
-        Recovery();
+        Recycle();
         if (GameCtrl.Bo_GameStart)
         {
             if (GameCtrl.CurrentStep == this)
@@ -168,10 +168,9 @@ public class Step : MonoBehaviour
     /// <summary>
     /// 过完之后回收
     /// </summary>
-    public void Recovery()
+    public void Recycle()
     {
-        // The assignment only keeps the pre-increment result, so the count goes up by one.
-        JumpCount = ++JumpCount;
+        JumpCount++;
         // The board is reattached first so that it is destroyed along with the block.
         Board.SetParent(transform);
         if (Bo_Explode)
@@ -198,7 +197,7 @@ public class Step : MonoBehaviour
         Countdown.Kill();
         float _v = 0;
         DOTween.To(() => _v, x => _v = x, 1, 0.5f)
-            .OnUpdate(() => Mmaterial.SetColor("_EmissionColor", Color.Lerp(CurrectColor, StartColor, _v)));
+            .OnUpdate(() => CubeMaterial.SetColor("_EmissionColor", Color.Lerp(CurrentColor, StartColor, _v)));
     }
     void GameRestart()
     {
@@ -206,7 +205,7 @@ public class Step : MonoBehaviour
         Destroy(gameObject);
     }
 
-    Color CurrectColor { get { return Mmaterial.GetColor("_EmissionColor"); } }
+    Color CurrentColor { get { return CubeMaterial.GetColor("_EmissionColor"); } }
 
     /// <summary>
     /// Exploding blocks ignore jumps; other blocks are removed at the jump where JumpCount is
@@ -220,7 +219,7 @@ public class Step : MonoBehaviour
         }
         if (JumpCount == 1)
         {
-            Recovery();
+            Recycle();
         }
         else
         {
