@@ -25,7 +25,7 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
     /// <summary>
     /// 渠道统计
     /// </summary>
-    private AnalyzeBase channelAnalyza;
+    private AnalyzeBase channelAnalyze;
 
     /// <summary>
     /// 分享
@@ -124,8 +124,6 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
     private List<int> incentReadyList = new List<int>();
 
     public JsonData SDKConfig;
-
-    public TJSDK() { }
 
     private void Awake()
     {
@@ -399,7 +397,6 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
     {
         string umAppKey = GetFieldValue("UMENG_APPKEY");
         string weixinKey = GetFieldValue("WeixinKey");
-        weixinKey = GetFieldValue("WeixinKey");
         string weixinSecret = GetFieldValue("WeixinSecret");
         string qqKey = GetFieldValue("QqKey");
         string qqSecret = GetFieldValue("QqSecret");
@@ -575,13 +572,13 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
     /// 统计任务关卡
     /// </summary>
     /// <param name="questId"></param>
-    /// <param name="questStatu"></param>
+    /// <param name="questStatus"></param>
     /// <param name="questType"></param>
-    public void AnalyzeQuest(string questId, string questStatu, string questType)
+    public void AnalyzeQuest(string questId, string questStatus, string questType)
     {
         TJLog("统计玩家任务、关卡数据");
         if (analyze == null) return;
-        analyze.Quest(questId, questStatu, questType);
+        analyze.Quest(questId, questStatus, questType);
     }
     #endregion
 
@@ -984,7 +981,7 @@ public class TJSDK : BelviNia.Tools.TJSingleton<TJSDK>
 
     public void ShowLeaderboard()
     {
-        TJGameCenter.ShowLeardBoard();
+        TJGameCenter.ShowLeaderboard();
     }
 
     #endregion

@@ -34,7 +34,7 @@ namespace BelviNia.GameCenter
         {
             Social.ReportScore(score, leaderboardId, ok => Debug.Log("GameCenter 上传分数" + (ok ? "成功" : "失败")));
         }
-        public static void ShowLeardBoard()
+        public static void ShowLeaderboard()
         {
             Social.ShowLeaderboardUI();
         }

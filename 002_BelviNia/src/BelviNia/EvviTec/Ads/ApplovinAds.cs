@@ -11,9 +11,6 @@ namespace BelviNia.EvviTec.Ads{
 		/// </summary>
 		bool rewardApproved=false;
 		
-		public ApplovinAds():base(){
-			
-		}
 		/// <summary>
 		/// key[0] is the SDK key and key[1] the listener name; both are indexed without a length
 		/// check.

@@ -7,9 +7,6 @@ namespace BelviNia.EvviTec.Ads{
 	/// </summary>
 	public class BaiduAds:AdsBase{
 
-		public BaiduAds():base(){
-		}
-
 		public override void Init (params string[] key)
 		{
 			jo = new AndroidJavaObject ("com.baidu.ads.Main");

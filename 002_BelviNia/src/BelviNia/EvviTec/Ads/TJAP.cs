@@ -164,11 +164,6 @@ namespace BelviNia.EvviTec.Ads
             if (cb == null)
                 cb = new ADCallBack();
 
-            // The "null" placeholder is overwritten on the next line, so the entry always ends up
-            // holding a real key.
-            if (adCallBackHash.ContainsKey(adType) == false)
-                adCallBackHash.Add(adType, "null");
-
             adCallBackHash[adType] = ADCallBackManager.Set(cb);
         }
 
@@ -203,7 +198,7 @@ namespace BelviNia.EvviTec.Ads
         void OnADCallBack(string result)
         {
             string logStr = string.Empty;
-            string[] logAarry = result.Split('|');
+            string[] logArray = result.Split('|');
             // Defaults used for logging if parsing fails below.
             ADTYPE adType = ADTYPE.Banner;
             ADSTATE adState = ADSTATE.onADReceive;
@@ -211,8 +206,8 @@ namespace BelviNia.EvviTec.Ads
             {
                 // Unknown type or event names throw and are swallowed, so the game callback is
                 // skipped but the message is still logged.
-                adType = (ADTYPE)Enum.Parse(typeof(ADTYPE), logAarry[0]);
-                adState = (ADSTATE)Enum.Parse(typeof(ADSTATE), logAarry[1]);
+                adType = (ADTYPE)Enum.Parse(typeof(ADTYPE), logArray[0]);
+                adState = (ADSTATE)Enum.Parse(typeof(ADSTATE), logArray[1]);
 
                 // Run removes the handler for this state, so a state fires its action once per
                 // registered callback.
@@ -248,9 +243,9 @@ namespace BelviNia.EvviTec.Ads
                             logStr = "关闭Banner广告";
                             break;
                         case ADSTATE.onNoAD:
-                            // logAarry[2] is read without a length check, so onNoAD without a
+                            // logArray[2] is read without a length check, so onNoAD without a
                             // reason field throws here, outside the try block.
-                            logStr = "无Banner广告,错误:" + logAarry[2];
+                            logStr = "无Banner广告,错误:" + logArray[2];
                             break;
                         default:
                             break;
@@ -275,7 +270,7 @@ namespace BelviNia.EvviTec.Ads
                             logStr = "关闭插屏广告";
                             break;
                         case ADSTATE.onNoAD:
-                            logStr = "无插屏广告,错误:" + logAarry[2];
+                            logStr = "无插屏广告,错误:" + logArray[2];
                             break;
                         default:
                             break;
@@ -297,7 +292,7 @@ namespace BelviNia.EvviTec.Ads
                             logStr = "点击激励视频";
                             break;
                         case ADSTATE.onNoAD:
-                            logStr = "无激励视频,错误:" + logAarry[2];
+                            logStr = "无激励视频,错误:" + logArray[2];
                             break;
                         default:
                             break;
@@ -322,10 +317,10 @@ namespace BelviNia.EvviTec.Ads
                             logStr = "关闭原生广告";
                             break;
                         case ADSTATE.onNoAD:
-                            logStr = "无原生广告,错误:" + logAarry[2];
+                            logStr = "无原生广告,错误:" + logArray[2];
                             break;
                         case ADSTATE.onADError:
-                            logStr = "原生广告错误,错误:" + logAarry[2];
+                            logStr = "原生广告错误,错误:" + logArray[2];
                             break;
                         default:
                             break;
@@ -344,7 +339,7 @@ namespace BelviNia.EvviTec.Ads
                             logStr = "关闭开屏广告";
                             break;
                         case ADSTATE.onNoAD:
-                            logStr = "无开屏广告,错误:" + logAarry[2];
+                            logStr = "无开屏广告,错误:" + logArray[2];
                             break;
                         default:
                             break;
@@ -363,7 +358,7 @@ namespace BelviNia.EvviTec.Ads
                             logStr = "关闭唤醒广告";
                             break;
                         case ADSTATE.onNoAD:
-                            logStr = "无唤醒广告,错误:" + logAarry[2];
+                            logStr = "无唤醒广告,错误:" + logArray[2];
                             break;
                         default:
                             break;
