@@ -33,7 +33,7 @@ public class DataManager
     {
         // Only ASCII commas split lines, so a full-width comma stays inside one line.
         string[] _lines =Poetry[ID].Split(',');
-        string str = Poetry[ID].Split(',')[Line];
+        string str = _lines[Line];
         Line++;
         // Example: "你若盛开,清风自来" has two lines; after the second call Line resets to 0 and ID goes
         // up by one.

@@ -173,10 +173,10 @@ public static class DateSetting
     /// <summary>
     /// Acts on the main colour property of the material's shader.
     /// </summary>
-    public static void SetColorA(this Material matrial, float a)
+    public static void SetColorA(this Material material, float a)
     {
-        Color c = new Color(matrial.color.r, matrial.color.g, matrial.color.b, a);
-        matrial.color = c;
+        Color c = new Color(material.color.r, material.color.g, material.color.b, a);
+        material.color = c;
     }
     #endregion
 

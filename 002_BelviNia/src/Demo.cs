@@ -81,7 +81,7 @@ public class Demo : MonoBehaviour {
             {
                 // The item id is sent as the string "1"; the name and description are display text
                 // for the 20-diamond item.
-                string itemId = (1).ToString();
+                string itemId = "1";
                 string itemName = "20钻石";
                 string itemDesc = "获得20钻石";
                 TJSDK.Instance.PayAndroid(itemId, itemName, itemDesc, success =>

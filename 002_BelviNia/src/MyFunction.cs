@@ -11,7 +11,6 @@ public class MyFunction
     {
         // Only the XY plane counts, because z is dropped first.
         direction.z = 0;
-        Vector3.Angle(direction, Vector3.right);
         // Vector3.Angle is unsigned (0..180), so the sign comes from y. y = 0 counts as positive,
         // so (-1,0) gives 180, not -180.
         if (direction.y >= 0)
@@ -30,7 +29,6 @@ public class MyFunction
     {
         direction.z = 0;
 
-        Vector3.Angle(direction, Vector3.right);
         if (direction.y >= 0)
         {
             return Vector3.Angle(direction, Vector3.right);
@@ -79,8 +77,6 @@ public class MyFunction
         watch.Start();
         action();
         watch.Stop();
-        TimeSpan timeSpan = watch.Elapsed;
-        double s = timeSpan.TotalMilliseconds;
-        UnityEngine.Debug.Log(s);
+        UnityEngine.Debug.Log(watch.Elapsed.TotalMilliseconds);
     }
 }

@@ -52,9 +52,9 @@ public class SceneManager : MonoBehaviour
     {
         instance = this;
         // Only the first four enum values have screen objects; none has no entry.
-        Scenes = new SceneCtrl[4];
+        Scenes = new SceneCtrl[(int)SceneName.none];
 
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < (int)SceneName.none; i++)
         {
             // Each screen object under MainCanvas must be named exactly like its enum value, or
             // Find returns null here.
@@ -133,7 +133,7 @@ public class SceneManager : MonoBehaviour
     {
         foreach (SceneName scnname in SceneList)
         {
-            Scenes[((int)scnname)].CloseScene();
+            Scenes[(int)scnname].CloseScene();
         }
         SceneList.Clear();
     }

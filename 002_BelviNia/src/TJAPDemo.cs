@@ -17,18 +17,18 @@ public class TJAPDemo : MonoBehaviour
     /// The styles are created at field initialisation but sized and coloured in Start, before the
     /// first OnGUI uses them.
     /// </summary>
-    GUIStyle guiStyle = new GUIStyle();
-    GUIStyle guiStyle2 = new GUIStyle();
+    GUIStyle titleStyle = new GUIStyle();
+    GUIStyle logStyle = new GUIStyle();
     Vector2 scrollPos = Vector2.zero;
     
     void Start()
     {
-        guiStyle.fontSize = 36;
-        guiStyle.normal.textColor = Color.yellow;
+        titleStyle.fontSize = 36;
+        titleStyle.normal.textColor = Color.yellow;
 
-        guiStyle2.fontSize = 30;
-        guiStyle2.normal.textColor = Color.white;
-        guiStyle2.wordWrap = true; //自动换行
+        logStyle.fontSize = 30;
+        logStyle.normal.textColor = Color.white;
+        logStyle.wordWrap = true; //自动换行
     }
 
     void OnGUI()
@@ -143,14 +143,14 @@ public class TJAPDemo : MonoBehaviour
         GUILayout.EndHorizontal();
 
         GUILayout.Space(30);
-        GUILayout.Label("Log日志", guiStyle);
+        GUILayout.Label("Log日志", titleStyle);
         GUILayout.Space(10);
         // The log box is 98% of the width and about a fifth of the height; e.g. a 1920-pixel
         // screen height gives roughly 369 pixels.
         scrollPos = GUILayout.BeginScrollView(scrollPos, GUILayout.Width(Screen.width * 0.98f), GUILayout.Height(Screen.height / 5.2f));
         // TJAP.log is a static string, so its text outlives this screen; it is only cleared by the
         // button below.
-        GUILayout.Label(TJAP.log, guiStyle2);
+        GUILayout.Label(TJAP.log, logStyle);
         GUILayout.EndScrollView();
         GUILayout.Space(30);
 

@@ -9,12 +9,12 @@ using BelviNia.EvviTec.Ads;
 /// <summary>
 /// 用于展示互推界面
 /// </summary>
-public class PushPannel : MonoBehaviour
+public class PushPanel : MonoBehaviour
 {    
     /// <summary>
     /// Assigned in Awake, so it is null for anything that runs before then.
     /// </summary>
-    public static PushPannel Instance;
+    public static PushPanel Instance;
 
     private void Awake()
     {
@@ -31,7 +31,7 @@ public class PushPannel : MonoBehaviour
     /// <summary>
     /// 互推调用
     /// </summary>
-    public void PushInertClick()
+    public void PushInsertClick()
     {
         
     }
@@ -39,7 +39,7 @@ public class PushPannel : MonoBehaviour
     /// <summary>
     /// 点击广告图标事件
     /// </summary>
-    public void PushInertClickUrl()
+    public void PushInsertClickUrl()
     {
         
     }
@@ -48,7 +48,7 @@ public class PushPannel : MonoBehaviour
     /// <summary>
     /// 情况点击的状态
     /// </summary>
-    public void PushInertClose()
+    public void PushInsertClose()
     {
         
     }
@@ -57,7 +57,7 @@ public class PushPannel : MonoBehaviour
     /// 延时显示广告
     /// </summary>
     /// <returns></returns>
-    IEnumerator PushInertState()
+    IEnumerator PushInsertState()
     {
         yield return new WaitForSeconds(0.5f);
     }
